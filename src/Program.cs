@@ -42,10 +42,13 @@ namespace LZ4_CLI_CLIENT
         {
             byte[] inputBytes = File.ReadAllBytes(inputFilename);
             // Output size is not stored by Encode, so the buffer is guessed at ten times the
-            // input; data that expanded more than that will not fit.
+            // input and doubled until the data fits; LZ4 expands at most 255-fold.
             byte[] decodedBuffer = new byte[inputBytes.Length * 10];
-            // With knownOutputLength false, Decode returns the actual decoded length.
-            int size = LZ4Codec.Decode(inputBytes, 0, inputBytes.Length, decodedBuffer, 0, decodedBuffer.Length, false);
+            int size;
+            while (true)
+                // With knownOutputLength false, Decode returns the actual decoded length.
+                try { size = LZ4Codec.Decode(inputBytes, 0, inputBytes.Length, decodedBuffer, 0, decodedBuffer.Length, false); break; }
+                catch (ArgumentException) when (decodedBuffer.Length < inputBytes.Length * 255L) { decodedBuffer = new byte[decodedBuffer.Length * 2]; }
             // Trims the unused tail of the oversized buffer.
             byte[] outputBytes = decodedBuffer.Take(size).ToArray();
             File.WriteAllBytes(outputFilename, outputBytes);

@@ -17,6 +17,10 @@ public class ProgramTests
         Assert.True(new FileInfo(packed).Length < new FileInfo(text).Length);
         Run("decompress", packed, back);
         Assert.Equal(File.ReadAllBytes(text), File.ReadAllBytes(back));
+        File.WriteAllText(text, new string('a', 4096));
+        Run("compress", text, packed);
+        Run("decompress", packed, back);
+        Assert.Equal(File.ReadAllBytes(text), File.ReadAllBytes(back));
     }
 
     [Fact]
